@@ -162,7 +162,7 @@ Rivetbeat
         // Player finished the race
         if(PlayerCar.transform.position.x > Finish.transform.position.x) {
 
-            if(position == 2) {
+            if(position == 1) {
                 Win();
             } else {
                 GameOver();

@@ -139,13 +139,13 @@ public class InputInterpreter {
         foreach(var virtualJoystick in VirtualJoysticks) {
             var vectorValue = virtualJoystick.Interpret();
             switch(VirtualJoystickAxis) {
-                case VirtualJoystickAxis.X:
+                case VirtualJoystickAxis.HORIZONTAL:
                     if(Mathf.Abs(vectorValue.x) > Mathf.Abs(largest)) {
                         largest = vectorValue.x;
                         axisName = virtualJoystick.name;
                     }
                     break;
-                case VirtualJoystickAxis.Y:
+                case VirtualJoystickAxis.VERTICAL:
                     if(Mathf.Abs(vectorValue.y) > Mathf.Abs(largest)) {
                         largest = vectorValue.y;
                         axisName = virtualJoystick.name;

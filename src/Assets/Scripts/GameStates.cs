@@ -1,0 +1,7 @@
+public enum GameStates {
+    INSTRUCTIONS,
+    PLAYING,
+    PAUSED,
+    WIN,
+    GAME_OVER
+}

@@ -1,0 +1,5 @@
+public enum VirtualJoystickAxis {
+    NONE,
+    HORIZONTAL,
+    VERTICAL
+}

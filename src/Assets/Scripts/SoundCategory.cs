@@ -1,0 +1,3 @@
+// Categories of sounds that AudioController plays; the game names none yet
+public enum SoundCategory {
+}
