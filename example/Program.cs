@@ -13,6 +13,7 @@ public static class Program {
 
     public const float FRAME = 1f / 60f;                            // Seconds a frame
     public const float FINISH_X = 50.5f;                            // A car left to the game gets there about 10 seconds after the countdown
+    static readonly FieldInfo[] RefsFields = typeof(Refs).GetFields(BindingFlags.Public | BindingFlags.Instance);   // Every reference in Refs
 
     public static void Main() {
         bool quit = false;
@@ -42,7 +43,7 @@ public static class Program {
 
         // An object for each reference, and a label for each control indicator and virtual button
         var refs = new GameObject("Refs").AddComponent<Refs>();
-        foreach(var field in typeof(Refs).GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+        foreach(var field in RefsFields) {
             var gameObject = new GameObject(field.Name);
             var value = field.FieldType == typeof(GameObject) ? gameObject : (object)gameObject.AddComponent(field.FieldType);
             value.GetType().GetField("Label")?.SetValue(value, new GameObject(field.Name + " label").AddComponent<TextMeshProUGUI>());
@@ -132,11 +133,13 @@ public static class Program {
         var game = GameController.obj;
         Console.WriteLine("== " + game.GameState + ", countdown " + game.CountDown.ToString("0.0") + ", volume " + game.Volume.ToString("0.00")
             + ", touch joystick " + (Refs.obj.VirtualJoystickLeft.gameObject.activeSelf ? "shown" : "hidden"));
-        var fields = typeof(Refs).GetFields(BindingFlags.Public | BindingFlags.Instance);
-        Console.WriteLine("   shown: " + string.Join(", ", fields.Where(f => f.GetValue(Refs.obj) is GameObject o && o.activeSelf).Select(f => f.Name))
-            + "; disabled: " + string.Join(", ", fields.Where(f => f.GetValue(Refs.obj) is UnityEngine.UI.Button b && !b.interactable).Select(f => f.Name)));
-        foreach(var field in fields.Where(f => f.GetValue(Refs.obj) is TextMeshProUGUI t && t.text != "")) {
-            Console.WriteLine("   " + field.Name + ": " + ((TextMeshProUGUI)field.GetValue(Refs.obj)).text.Replace("\n", " | "));
+        var refs = RefsFields.Select(field => (field.Name, Value: field.GetValue(Refs.obj))).ToArray();
+        Console.WriteLine("   shown: " + string.Join(", ", refs.Where(r => r.Value is GameObject o && o.activeSelf).Select(r => r.Name))
+            + "; disabled: " + string.Join(", ", refs.Where(r => r.Value is UnityEngine.UI.Button b && !b.interactable).Select(r => r.Name)));
+        foreach(var (name, value) in refs) {
+            if(value is TextMeshProUGUI text && text.text != "") {
+                Console.WriteLine("   " + name + ": " + text.text.Replace("\n", " | "));
+            }
         }
         Console.WriteLine("   cars: " + string.Join(" ", game.Cars.Select(c => (c.IsPlayerCar ? "*" : "") + c.transform.position.x.ToString("0.0")))
             + " (*you, position " + game.position + "); finish " + game.Finish.transform.position.x.ToString("0.0")

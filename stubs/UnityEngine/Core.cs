@@ -93,8 +93,10 @@ namespace UnityEngine {
             Time.time += Time.deltaTime;
             var behaviours = new List<MonoBehaviour>();
             foreach(var gameObject in Objects.ToArray()) {
-                if(gameObject.activeSelf) {
-                    behaviours.AddRange(gameObject.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+                foreach(var component in gameObject.components) {
+                    if(gameObject.activeSelf && component is MonoBehaviour behaviour) {
+                        behaviours.Add(behaviour);
+                    }
                 }
             }
             foreach(var behaviour in behaviours.FindAll(b => !b.started)) {
@@ -134,7 +136,12 @@ namespace UnityEngine {
         public Color backgroundColor;
 
         // The first camera of the scene
-        public static Camera main => (Camera)Array.Find(Object.FindObjectsOfType(typeof(Camera)), c => true);
+        public static Camera main {
+            get {
+                var cameras = Object.FindObjectsOfType(typeof(Camera));
+                return cameras.Length > 0 ? (Camera)cameras[0] : null;
+            }
+        }
     }
 
     public class SpriteRenderer : Component {
