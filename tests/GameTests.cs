@@ -162,6 +162,11 @@ public class GameTests : IDisposable {
         Assert.Equal(speed, Game.PlayerCar.Speed);
         Run("toggle off");
         Assert.False(Refs.VirtualJoystickLeft.gameObject.activeSelf);
+        SystemInfo.deviceType = DeviceType.Handheld;
+        Program.Load();
+        SystemInfo.deviceType = DeviceType.Desktop;
+        Assert.True(Refs.TouchInputToggle.isOn);
+        Assert.True(Refs.VirtualJoystickLeft.gameObject.activeSelf);
     }
 
     [Fact]

@@ -93,7 +93,7 @@ namespace UnityEngine {
     public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class SystemInfo {
-        public static DeviceType deviceType => DeviceType.Desktop;
+        public static DeviceType deviceType { get; set; } = DeviceType.Desktop;
     }
 }
 

@@ -582,7 +582,7 @@ public class InputController : MonoBehaviour {
 				TouchInputEnabled = false;
 				break;
 			case DeviceType.Handheld:
-				TouchInputEnabled = false;
+				TouchInputEnabled = true;
 				break;
 			case DeviceType.Console:
 			case DeviceType.Desktop:
