@@ -543,15 +543,15 @@ public class InputController : MonoBehaviour {
 			allKeyCodes.Add(key);
 		}
 
-		List<AxisData> AllAxes = new List<AxisData>();
+		List<AxisData> allAxes = new List<AxisData>();
 		for(int i = 1; i <= 10; i++)
 		{
-			AllAxes.Add(new AxisData("Axis" + i));
+			allAxes.Add(new AxisData("Axis" + i));
 		}
-		AllAxes.Add(new AxisData("Horizontal"));
-		AllAxes.Add(new AxisData("Vertical"));
-		AllAxes.Add(new AxisData("MouseHorizontal"));
-		AllAxes.Add(new AxisData("MouseVertical"));
+		allAxes.Add(new AxisData("Horizontal"));
+		allAxes.Add(new AxisData("Vertical"));
+		allAxes.Add(new AxisData("MouseHorizontal"));
+		allAxes.Add(new AxisData("MouseVertical"));
 
 		Key2Action.Add("CATCH_ALL", new InputInterpreter("CATCH_ALL",
 					allKeyCodes,
@@ -562,7 +562,7 @@ public class InputController : MonoBehaviour {
 					new List<AxisInterpreter>() { },
 					new List<AxisInterpreter>() { },
 					new List<AxisInterpreter>() { },
-					AllAxes,
+					allAxes,
 					new List<AxisData>(),
 					new List<AxisData>(),
 					new List<AxisData>(),

@@ -47,7 +47,7 @@ public class InputInterpreter {
         List<VirtualButton> virtualButtons,
         List<System.Action<string>> buttonListeners,
         List<System.Action<string, float>> axisListeners,
-        List<ControlIndicator> MappingDisplays) {
+        List<ControlIndicator> mappingDisplays) {
 
         ID = id;
         Buttons = buttons;
@@ -71,7 +71,7 @@ public class InputInterpreter {
         // Check if control mapping set as active
         IsControlActive = InputController.MappingNames[id].MappingInUse;
 
-        foreach(var mappingDisplay in MappingDisplays) {
+        foreach(var mappingDisplay in mappingDisplays) {
             mappingDisplay.SetActive(IsControlActive);
 
             mappingDisplay.Setup(InputController.MappingNames[id].MappingName);
